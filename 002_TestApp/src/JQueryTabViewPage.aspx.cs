@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using Prisavel.Web.UI.WebControls;
+
+namespace TestApp
+{
+    public partial class JQueryTabViewPage : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Tab controls are declared in markup, so no server-side setup is needed.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}
