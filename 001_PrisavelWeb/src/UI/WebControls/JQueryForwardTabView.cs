@@ -3,7 +3,7 @@ using System.Web.UI.WebControls;
 
 namespace Prisavel.Web.UI.WebControls
 {
-    public partial class JQueryForwardTabView
+    public partial class JQueryForwardTabView : JQueryTabView
     {
         public JQueryForwardTabView()
         {
@@ -15,7 +15,7 @@ namespace Prisavel.Web.UI.WebControls
             {
                 // Looks the tab up by the control name; returns null when no control has that id,
                 // and throws InvalidCastException when the control found is not a JQueryTab.
-                return (JQueryTab)FindControl(ActiveTabControlName);
+                return (JQueryTab)FindControl(ActiveTabClientName);
             }
         }
     }

@@ -17,7 +17,7 @@ namespace Prisavel.Web.UI.WebControls {
     [Designer(typeof(Prisavel.Web.UI.Design.WebControls.JQueryTabDesigner))]
     [ControlBuilder(typeof(ControlBuilder))]
     [ParseChildren(true)]
-    public class JQueryTab : Control {
+    public partial class JQueryTab : Control {
 
         ITemplate _contentTemplate;
 

@@ -27,26 +27,22 @@ namespace Prisavel.Web.UI.WebControls
             {
                 if (_tabs == null)
                 {
-                    _tabs = new JQueryTabCollection();
-                    _tabs.TabAdded += new EventHandler(_tabs_TabAdded);                    
+                    _tabs = new JQueryTabCollection(this);
                 }
                 return _tabs;
 
             }
         }
         /// <summary>
-        /// Wraps each added tab in a control loaded from "JQueryTab.ascx" and adds that wrapper to
-        /// this view's Controls. TemplateControl must be set, so tabs added before the view is in a
-        /// page or user control fail here.
+        /// The view's own child collection, which CreateControlCollection makes a
+        /// JQueryTabControlCollection; Tabs reads and writes through it.
         /// </summary>
-        void _tabs_TabAdded(object sender, EventArgs e)
+        internal JQueryTabControlCollection TabControls
         {
-            JQueryTab tab = (JQueryTab)this.TemplateControl.LoadControl("JQueryTab.ascx");
-
-            tab.Controls.Clear();
-            tab.Controls.Add((JQueryTab)sender);
-            
-            this.Controls.Add(tab);
+            get
+            {
+                return (JQueryTabControlCollection)Controls;
+            }
         }
 
         [Browsable(false)]
@@ -104,6 +100,10 @@ namespace Prisavel.Web.UI.WebControls
                 // E.g. ClientID "Tabs1" gives "Tabs1_A".
                 return ClientID + "_A";
             }
+        }
+        protected override ControlCollection CreateControlCollection()
+        {
+            return new JQueryTabControlCollection(this);
         }
     }
 }

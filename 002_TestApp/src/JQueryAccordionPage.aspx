@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="JQueryAccordionPage.aspx.cs" Inherits="TestApp.JQueryAccordionPage" %>
+<%@ Register Assembly="Prisavel.Web" Namespace="Prisavel.Web.UI.WebControls" TagPrefix="pw" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <title>JQueryAccordion</title>
+    <link rel="stylesheet" href="themes/base/jquery-ui.css" />
+</head>
+<body>
+    <form id="form1" runat="server">
+        <pw:JQueryAccordion ID="JQueryAccordion1" runat="server" Width="400">
+            <Sections>
+                <pw:JQueryAccordionSection ID="JQueryAccordionSection1" runat="server" Name="Section 1">
+                    <ContentTemplate>The first section.</ContentTemplate>
+                </pw:JQueryAccordionSection>
+                <pw:JQueryAccordionSection ID="JQueryAccordionSection2" runat="server" Name="Section 2">
+                    <ContentTemplate>The second section.</ContentTemplate>
+                </pw:JQueryAccordionSection>
+                <pw:JQueryAccordionSection ID="JQueryAccordionSection3" runat="server" Name="Section 3">
+                    <ContentTemplate>
+                        <asp:Button ID="Button1" runat="server" Text="Post Back" />
+                    </ContentTemplate>
+                </pw:JQueryAccordionSection>
+                <pw:JQueryAccordionSection ID="JQueryAccordionSection4" runat="server" Name="Section 4">
+                    <ContentTemplate>The fourth section.</ContentTemplate>
+                </pw:JQueryAccordionSection>
+                <pw:JQueryAccordionSection ID="JQueryAccordionSection5" runat="server" Name="Section 5">
+                    <ContentTemplate>The fifth section.</ContentTemplate>
+                </pw:JQueryAccordionSection>
+            </Sections>
+        </pw:JQueryAccordion>
+    </form>
+</body>
+</html>

@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="JQuerySliderPage.aspx.cs" Inherits="TestApp.JQuerySliderPage" %>
+<%@ Register Assembly="Prisavel.Web" Namespace="Prisavel.Web.UI.WebControls" TagPrefix="pw" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <title>JQuerySlider</title>
+    <link rel="stylesheet" href="themes/base/jquery-ui.css" />
+</head>
+<body>
+    <form id="form1" runat="server">
+        <pw:JQuerySlider ID="JQuerySlider1" runat="server" />
+        <p>
+            <asp:Button ID="btnReadValue" runat="server" Text="Read Value" OnClick="btnReadValue_Click" />
+            <asp:Label ID="lblValue" runat="server" />
+        </p>
+    </form>
+</body>
+</html>
