@@ -21,30 +21,11 @@ namespace Prisavel.Web.UI.WebControls
 	public class JQueryAccordion : WebControl
 	{
 		#region "Construction"
-		//INITIALIZE METHODS TO HIDE PROPERTIES OR FIND PRIVATE METHODS/FIELDS
 		private bool _initialized = false;
-		private   MethodInfo _miRenderChildrenInternal;
-		private   MethodInfo _miEnsureOccasionalFields;
-		private   FieldInfo _fiOccasionalFields;
-		private   object _objOccasionalFields = null;
-		private   FieldInfo _fiOccasionalFieldsControls;
         private int _cacheSectionIndex = -1;
         private JQueryAccordionSectionCollection _sectionCollection = null;
-        private Type _tControl = null;
-        private Type _tOccasionalFields = null;
 		public JQueryAccordion() : base(HtmlTextWriterTag.Div)
 		{
-			_tControl = typeof(Control);
-			_miEnsureOccasionalFields = _tControl.GetMethod("EnsureOccasionalFields", BindingFlags.NonPublic | BindingFlags.Instance);
-			_miRenderChildrenInternal = _tControl.GetMethod("RenderChildrenInternal", BindingFlags.NonPublic | BindingFlags.Instance);
-			// The reflected members are read once here; SectionControls later reads and writes the
-			// private Controls slot of the object fetched on the next lines, so it must exist
-			// before _fiOccasionalFields.GetValue runs.
-			_miEnsureOccasionalFields.Invoke(this, null);
-			_fiOccasionalFields = _tControl.GetField("_occasionalFields", BindingFlags.NonPublic | BindingFlags.Instance);
-			_objOccasionalFields = _fiOccasionalFields.GetValue(this);
-			_tOccasionalFields = _objOccasionalFields.GetType();
-			_fiOccasionalFieldsControls = _tOccasionalFields.GetField("Controls", BindingFlags.Public | BindingFlags.Instance);
 			_cacheSectionIndex = -1;
 
 		}
@@ -264,16 +245,9 @@ namespace Prisavel.Web.UI.WebControls
         {
             get
             {
-                // The collection is stored straight into the base control's private field, so the
-                // base class sees the same JQueryAccordionSectionControlCollection that
-                // CreateControlCollection builds.
-                JQueryAccordionSectionControlCollection collection = (JQueryAccordionSectionControlCollection)_fiOccasionalFieldsControls.GetValue(_objOccasionalFields);
-                if (collection == null)
-                {
-                    collection = (JQueryAccordionSectionControlCollection)CreateControlCollection();
-                    _fiOccasionalFieldsControls.SetValue(_objOccasionalFields, collection);
-                }
-                return collection;
+                // The base control's own child collection, which CreateControlCollection makes a
+                // JQueryAccordionSectionControlCollection.
+                return (JQueryAccordionSectionControlCollection)base.Controls;
             }
         }
 		#endregion
@@ -453,14 +427,14 @@ namespace Prisavel.Web.UI.WebControls
             wScript.Append(".value) > 0)");
             wScript.AppendLine("{");
             wScript.Append(this.ClientJQueryControlId);
-            wScript.Append(".accordion('activate', parseInt(");
+            wScript.Append(".accordion('option', 'active', parseInt(");
             wScript.Append(this.ClientActiveSectionControlId);
             wScript.AppendLine(".value));");
             wScript.AppendLine("}");
 
             wScript.Append(this.ClientJQueryControlId);
             // Every change of the open section goes through the single handler written below.
-            wScript.Append(".bind('accordionchange', function (event, ui){");
+            wScript.Append(".bind('accordionactivate', function (event, ui){");
             wScript.Append(sSelectSection);
             wScript.AppendLine("(event, ui);});");
 
@@ -531,7 +505,7 @@ namespace Prisavel.Web.UI.WebControls
 		{
 			get
 			{
-				return new ControlCollection(this);
+				return SectionControls;
 			}
 		}
 

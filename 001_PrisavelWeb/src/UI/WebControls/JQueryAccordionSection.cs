@@ -231,13 +231,15 @@ namespace Prisavel.Web.UI.WebControls
 
         /// <summary>
         /// This reads and sets bits of the private "flags" field on Control through reflection. It
-        /// depends on non-public members, and fails with an exception if the field, indexer or Set
-        /// method is not found.
+        /// depends on non-public members; where Control has no "flags" field, as on Mono, it does
+        /// nothing.
         /// </summary>
         internal void PreventAutoID()
         {
             Type controlType = typeof (Control);
             FieldInfo info = controlType.GetField("flags", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (info == null)
+                return;
             object controlFlags = info.GetValue(this);
             PropertyInfo indexer =
                 info.FieldType.GetProperty("Item", BindingFlags.NonPublic | BindingFlags.Instance);

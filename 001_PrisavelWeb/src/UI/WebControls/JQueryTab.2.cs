@@ -203,6 +203,7 @@ namespace Prisavel.Web.UI.WebControls {
 
             FieldInfo fieldFlags = typeControl.GetField("flags",
                                         BindingFlags.Instance | BindingFlags.NonPublic);
+            if (fieldFlags == null) return;
 
             object oControlFlags = fieldFlags.GetValue(this);
 
@@ -212,8 +213,8 @@ namespace Prisavel.Web.UI.WebControls {
 
             // Reads Control's private "flags" BitVector32 through its internal indexer and sets
             // bit 0x40 only when bit 0x80 is already set. This relies on private members of
-            // System.Web.UI.Control. If those names change, GetField or GetProperty returns null
-            // and the next call throws.
+            // System.Web.UI.Control; where Control has no "flags" field, as on Mono, nothing is
+            // done.
             if ((bool)propInfo.GetValue(oControlFlags, new object[1] { 0x80 })) {
                 // Get the internal method for the Set method
                 MethodInfo MethodInfo = fieldFlags.FieldType.GetMethod("Set",
