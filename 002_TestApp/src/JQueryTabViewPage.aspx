@@ -5,6 +5,10 @@
 <head>
     <title>JQueryTabView</title>
     <link rel="stylesheet" href="themes/base/jquery-ui.css" />
+    <script type="text/javascript">
+        // A tab's client handler; each pick is written under the tab views.
+        function onTab3Selected(event, ui) { document.getElementById('events').innerHTML += 'Tab 3 selected<br />'; }
+    </script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -47,7 +51,7 @@
                     <asp:Panel ID="Panel7" runat="server">Panel 7 of the second view.</asp:Panel>
                 </ContentTemplate>
             </pw:JQueryTab>
-            <pw:JQueryTab ID="JQueryTab3" runat="server" Name="Tab 3">
+            <pw:JQueryTab ID="JQueryTab3" runat="server" Name="Tab 3" OnClientTabSelected="onTab3Selected">
                 <ContentTemplate>
                     <asp:Panel ID="Panel8" runat="server">Panel 8 of the second view.</asp:Panel>
                 </ContentTemplate>
@@ -63,6 +67,7 @@
                 </ContentTemplate>
             </pw:JQueryTab>
         </pw:JQueryTabView>
+        <p id="events"></p>
     </form>
 </body>
 </html>

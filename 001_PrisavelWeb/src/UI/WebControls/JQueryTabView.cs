@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Drawing.Design;
+using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -7,7 +9,7 @@ using Prisavel.Web.UI.Design.WebControls;
 
 namespace Prisavel.Web.UI.WebControls
 {
-    [ParseChildren(false)]
+    [ParseChildren(true, "Tabs")]
     [DefaultProperty("Tabs")]
     [Designer(typeof(JQueryTabViewDesigner))]
     [ToolboxData("<{0}:JQueryTabView runat=\"server\" ></{0}:JQueryTabView>")]
@@ -21,6 +23,7 @@ namespace Prisavel.Web.UI.WebControls
         }
         [Browsable(false)]
         [Category("Misc")]
+        [Editor(typeof(JQueryTabCollectionEditor), typeof(UITypeEditor))]
         public JQueryTabCollection Tabs
         {
             get
@@ -101,9 +104,114 @@ namespace Prisavel.Web.UI.WebControls
                 return ClientID + "_A";
             }
         }
+        [Browsable(false)]
+        public string ClientJQueryControlId
+        {
+            get
+            {
+                EnsureID();
+                return "jq" + ClientID;
+            }
+        }
+
         protected override ControlCollection CreateControlCollection()
         {
             return new JQueryTabControlCollection(this);
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            ClientScriptProxy p = ClientScriptProxy.Current;
+            JQueryUtil.RegisterRequiredResources(p, this);
+            p.RegisterClientScriptInclude(this, WebResources.JQUERY_JAVASCRIPT_UI_TABS, false);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // Read after view state is loaded, so the picked tab wins over the saved index; a name
+            // that matches no tab leaves the index as it was.
+            if (Page.IsPostBack)
+            {
+                foreach (JQueryTab tab in Tabs)
+                {
+                    if (tab.ClientID == ActiveTabClientName)
+                        tab.IsActive = true;
+                }
+            }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            ClientScriptProxy p = ClientScriptProxy.Current;
+            string funcName = ClientJQueryControlId + "_TabSelected";
+            p.RegisterHiddenField(this, ClientIdActiveTabControl, ActiveTabClientName);
+            StringBuilder s = new StringBuilder();
+            s.Append("var ");
+            s.Append(ClientJQueryControlId);
+            s.Append(" = jQuery('#");
+            s.Append(ClientID);
+            s.AppendLine("');");
+            s.Append("var ");
+            s.Append(ClientIdActiveTabControl);
+            s.Append(" = document.getElementById('");
+            s.Append(ClientIdActiveTabControl);
+            s.AppendLine("');");
+            // The tabs are built on window load, after the element and the hidden field exist.
+            s.Append("$(window).bind('load', ");
+            s.Append("Init_");
+            s.Append(ClientJQueryControlId);
+            s.AppendLine(");");
+            s.Append("function Init_");
+            s.Append(ClientJQueryControlId);
+            s.AppendLine("(){");
+            s.Append(ClientJQueryControlId);
+            s.Append(".tabs({ active: ");
+            s.Append(ActiveTabIndex.ToString());
+            s.AppendLine(" });");
+            s.Append(ClientJQueryControlId);
+            s.Append(".bind('tabsactivate', function (event, ui){");
+            s.Append(funcName);
+            s.AppendLine("(event, ui);});");
+            s.AppendLine("}");
+
+            s.Append("function ");
+            s.Append(funcName);
+            s.AppendLine("(event, ui){");
+            // The content div's id is the tab's ClientID, which the postback reads back.
+            s.Append(ClientIdActiveTabControl);
+            s.AppendLine(".value = ui.newPanel.attr('id');");
+            s.Append("switch(");
+            s.Append(ClientIdActiveTabControl);
+            s.AppendLine(".value){");
+            foreach (JQueryTab tab in Tabs)
+            {
+                if (string.IsNullOrEmpty(tab.OnClientTabSelected))
+                    continue;
+                s.Append("case '");
+                s.Append(tab.ClientID);
+                s.AppendLine("':");
+                s.Append("try{");
+                s.Append(tab.OnClientTabSelected);
+                s.AppendLine("(event,ui);}catch(e){alert(e.message);}");
+                s.AppendLine("break;");
+            }
+            s.AppendLine("}");
+            s.AppendLine("}");
+            p.RegisterStartupScript(this.Page, typeof(WebResources), "_jsStartup__" + this.ClientID, s.ToString(), true);
+            base.OnPreRender(e);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            // The strip of headers comes first; each href points at the div that the tab itself
+            // renders after it.
+            writer.RenderBeginTag(HtmlTextWriterTag.Ul);
+            foreach (JQueryTab tab in Tabs)
+                tab.RenderHeader(writer);
+            writer.RenderEndTag();
+            base.RenderContents(writer);
         }
     }
 }
