@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
-using System.Reflection;
 using System.Text;
 using System.Web;
 using System.Web.UI;
