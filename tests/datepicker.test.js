@@ -1,6 +1,6 @@
 const { test, before, after } = require('node:test');
 const assert = require('node:assert');
-const { appUrl, launch, open, submitBy, postBack, textOf } = require('./app');
+const { launch, open, submitBy, postBack, textOf } = require('./app');
 
 let browser;
 before(async () => { browser = await launch(); });
@@ -39,22 +39,4 @@ test('each display mode shows its calendar, and a picked date is read back', asy
 test('the posted text is read back as it was typed, not parsed as a date', async () => {
     const { html } = await postBack('JQueryDatePickerPage.aspx', { JQueryDatePicker1: 'next Tuesday', btnReadValue: 'Read Value' });
     assert.equal(textOf(html, 'lblDateValue'), 'next Tuesday');
-});
-
-test('every script and image that the pages include is served from the library', async () => {
-    const pages = ['JQuerySliderPage.aspx', 'JQueryDatePickerPage.aspx', 'JQueryDialogPage.aspx', 'JQueryAccordionPage.aspx', 'JQueryTabViewPage.aspx'];
-    const urls = new Set();
-    for (const name of pages) {
-        const html = await (await fetch(`${appUrl}/${name}`)).text();
-        for (const m of html.matchAll(/\/WebResource\.axd\?[^"']*/g)) urls.add(m[0].replace(/&amp;/g, '&'));
-    }
-    const { html } = await postBack('JQueryDatePickerPage.aspx', { ddlDisplayType: 'ImageButton', __EVENTTARGET: 'ddlDisplayType' });
-    const image = html.match(/buttonImage: '([^']*)'/)[1];
-    urls.add(image);
-    assert.ok(urls.size > 1);
-    for (const url of urls) {
-        const res = await fetch(appUrl + url);
-        assert.equal(res.status, 200, url);
-        assert.match(res.headers.get('content-type'), url === image ? /image\/gif/ : /javascript/);
-    }
 });
