@@ -6,10 +6,10 @@ port=${1:?usage: serve.sh PORT}
 app=$(cd "$(dirname "$0")/src" && pwd)
 modules=$(cd "$app/../.." && pwd)/node_modules
 run=$(mktemp -d)
-# nginx's workers drop root, and must still reach the temp folders that it makes here.
-chmod 755 "$run"
 mkdir "$run/logs"
+# Started as root, nginx's workers would drop to a user that may not reach the checkout or the run folder.
 cat > "$run/nginx.conf" <<EOF
+user $(id -un) $(id -gn);
 pid $run/nginx.pid;
 error_log stderr;
 events {}
