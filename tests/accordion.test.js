@@ -42,8 +42,9 @@ test('the selection mode and collapsible options take effect, and the client han
     assert.equal(events.match(/Section 3 selected/g).length, 1, events);
 });
 
-test('a posted index past the last section reads back as the last section', async () => {
+test('a posted index past the last section reads back as the last section, and a missing one fails no request', async () => {
     const { status, html } = await postBack('JQueryAccordionPage.aspx', { jqJQueryAccordion1_ActiveSection: '9' });
     assert.equal(status, 200);
     assert.equal(fieldOf(html, 'jqJQueryAccordion1_ActiveSection'), '4');
+    assert.equal((await postBack('JQueryAccordionPage.aspx', { jqJQueryAccordion1_ActiveSection: undefined })).status, 200);
 });

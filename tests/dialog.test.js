@@ -42,4 +42,7 @@ test('the posted open state decides whether the dialog opens after a postback', 
     const opens = (html) => html.includes("jqJQueryDialog1.dialog('open');");
     assert.ok(opens((await postBack('JQueryDialogPage.aspx', { jqJQueryDialog1_DialogOpen: 'true' })).html));
     assert.ok(!opens((await postBack('JQueryDialogPage.aspx', { jqJQueryDialog1_DialogOpen: 'false' })).html));
+    const missing = await postBack('JQueryDialogPage.aspx', { jqJQueryDialog1_DialogOpen: undefined });
+    assert.equal(missing.status, 200);
+    assert.ok(!opens(missing.html));
 });

@@ -351,8 +351,11 @@ namespace Prisavel.Web.UI.WebControls
             else
             {
                 // On postback the index comes from the hidden field the client script keeps
-                // current, not from the markup value.
-                this.ActiveSectionIndex = int.Parse(this.Page.Request.Form[this.ClientActiveSectionControlId]);
+                // current, not from the markup value; a missing or non-numeric field leaves the
+                // index as it is.
+                int postedIndex;
+                if (int.TryParse(this.Page.Request.Form[this.ClientActiveSectionControlId], out postedIndex))
+                    this.ActiveSectionIndex = postedIndex;
             }
 
             // From here on ActiveSectionIndex is range-checked and raises ActiveSectionChanged;

@@ -104,9 +104,9 @@ namespace Prisavel.Web.UI.WebControls
             clientScript.RegisterClientScriptInclude(this, WebResources.JQUERY_JAVASCRIPT_UI_EXT_DIALOG, false);
             if (Page.IsPostBack)
             {
-                // On postback the hidden field must be posted as "true" or "false"; bool.Parse
-                // accepts either case.
-                _dialogOpenOnPostback = bool.Parse(Page.Request.Form[ClientDialogOpenOnPostbackControlId]);
+                // On postback the hidden field is posted as "true" or "false", in either case; a
+                // missing field or any other value reads as closed.
+                bool.TryParse(Page.Request.Form[ClientDialogOpenOnPostbackControlId], out _dialogOpenOnPostback);
             }
         }
 
