@@ -10,6 +10,7 @@ test('handles moved with the keys and the mouse are read back and stand there af
     const page = await open(browser, 'JQuerySliderPage.aspx');
     const handles = page.locator('#JQuerySlider1 .ui-slider-handle');
     assert.equal(await handles.count(), 4);
+    assert.ok(await page.$eval('#JQuerySlider1', (e) => e.classList.contains('slider')), 'the CssClass set in the markup is rendered');
     await handles.first().focus();
     await page.keyboard.press('ArrowRight');
     const box = await handles.nth(3).boundingBox();

@@ -347,7 +347,8 @@ namespace Prisavel.Web.UI.WebControls
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
             // At design time the jQuery UI classes are added by hand so the element looks styled
-            // without script, and the element is marked as designer region 0.
+            // without script, and the element is marked as designer region 0. CssClass is kept in
+            // its own ViewState entry, which the base never reads, so it is written here.
             if (DesignMode)
             {
                 string cssClass = string.Empty;
@@ -356,6 +357,8 @@ namespace Prisavel.Web.UI.WebControls
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, string.Format(CultureInfo.InvariantCulture, "{0} ui-slider ui-slider-{1} ui-widget ui-widget-content ui-corner-all", cssClass, Orientation.ToString().ToLower()));
                 writer.AddAttribute(DesignerRegion.DesignerRegionAttributeName, "0");
             }
+            else if (!string.IsNullOrEmpty(CssClass))
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, CssClass);
 
 
             base.AddAttributesToRender(writer);
