@@ -191,8 +191,8 @@ namespace Prisavel.Web.UI.WebControls
             // This gives the content div below a ClientID to use as its id.
             EnsureID();
 
-            writer.AddAttribute(HtmlTextWriterAttribute.Href, "#");
             writer.RenderBeginTag(HtmlTextWriterTag.H3);
+            writer.AddAttribute(HtmlTextWriterAttribute.Href, "#");
             writer.RenderBeginTag(HtmlTextWriterTag.A);
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
 
@@ -247,6 +247,8 @@ namespace Prisavel.Web.UI.WebControls
             {
                 MethodInfo method = info.FieldType.GetMethod("Set", BindingFlags.NonPublic | BindingFlags.Instance);
                 method.Invoke(controlFlags, new object[] {64});
+                // The flags are a struct, so Set changed a boxed copy that is written back here.
+                info.SetValue(this, controlFlags);
             }
         }
     }

@@ -221,6 +221,8 @@ namespace Prisavel.Web.UI.WebControls {
                                             BindingFlags.Instance | BindingFlags.NonPublic);
 
                 MethodInfo.Invoke(oControlFlags, new object[1] { 0x40 });
+                // The flags are a struct, so Set changed a boxed copy that is written back here.
+                fieldFlags.SetValue(this, oControlFlags);
             }
         }
     }
