@@ -49,6 +49,8 @@ namespace Prisavel.Web.UI.WebControls
 
         public void Clear()
         {
+            foreach (JQueryAccordionSection section in Sections)
+                section.SetOwner(null);
             Sections.Clear();
             NotifysectionsChanged(); 
         }
@@ -212,8 +214,9 @@ namespace Prisavel.Web.UI.WebControls
             // the new one takes the same index.
             set
             {
+                JQueryAccordionSection item = GetSectionAndVerify(value);
                 RemoveAt(index);
-                AddAt(index, GetSectionAndVerify(value));
+                AddAt(index, item);
             }
         }
         /// <summary>

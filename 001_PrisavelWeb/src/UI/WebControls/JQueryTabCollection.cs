@@ -48,6 +48,8 @@ namespace Prisavel.Web.UI.WebControls
 
         public void Clear()
         {
+            foreach (JQueryTab tab in Tabs)
+                tab.SetOwner(null);
             Tabs.Clear();
             NotifyTabsChanged(); 
         }
@@ -203,8 +205,9 @@ namespace Prisavel.Web.UI.WebControls
             // Remove then insert: the old tab loses its owner, and the new tab takes its index.
             set
             {
+                JQueryTab item = GetTabAndVerify(value);
                 RemoveAt(index);
-                AddAt(index, GetTabAndVerify(value));
+                AddAt(index, item);
             }
         }
         /// <summary>

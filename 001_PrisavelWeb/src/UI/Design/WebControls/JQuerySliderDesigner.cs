@@ -61,7 +61,7 @@ namespace Prisavel.Web.UI.Design.WebControls
                     // Position as a percentage of the range, e.g. Minimum 0, Maximum 200, value 50
                     // gives 25%.
                     int val = Convert.ToInt32(((double)(i - Slider.Minimum) / (double)(Slider.Maximum - Slider.Minimum)) * 100);
-                    sbHandles.AppendLine(string.Format("<a class=\"ui-slider-handle ui-state-default ui-corner-all\" href=\"#\" style=\"{0}: {1}%;\"><a/>",
+                    sbHandles.AppendLine(string.Format("<a class=\"ui-slider-handle ui-state-default ui-corner-all\" href=\"#\" style=\"{0}: {1}%;\"></a>",
                         Slider.Orientation == JQuerySlider.JQuerySliderOrientation.Vertical ? "bottom" : "left", val));
                 }
                 catch { }
