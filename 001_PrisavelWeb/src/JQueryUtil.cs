@@ -11,10 +11,10 @@ namespace Prisavel.Web {
         /// </summary>
         internal static void RegisterRequiredResources(ClientScriptProxy p, Control control)
         {
-            p.RegisterClientScriptInclude(control, "Prisavel.Web.JS.jquery132_debug.js", false);
-            p.RegisterClientScriptInclude(control, "Prisavel.Web.JS.uicore.js", false);
-            p.RegisterClientScriptInclude(control, "Prisavel.Web.JS.uidraggable.js", false);
-            p.RegisterClientScriptInclude(control, "Prisavel.Web.JS.uiresizable.js", false);
+            p.RegisterClientScriptInclude(control, WebResources.JQUERY_JAVASCRIPT_132_DEBUG, false);
+            p.RegisterClientScriptInclude(control, WebResources.JQUERY_JAVASCRIPT_CORE, false);
+            p.RegisterClientScriptInclude(control, WebResources.JQUERY_JAVASCRIPT_UI_DRAGGABLE, false);
+            p.RegisterClientScriptInclude(control, WebResources.JQUERY_JAVASCRIPT_UI_RESIZABLE, false);
         }
     }
 }

@@ -331,8 +331,8 @@ namespace Prisavel.Web.UI.WebControls
 
             JQueryUtil.RegisterRequiredResources(cProxy, this);
 
-            cProxy.RegisterClientScriptInclude(this, "Prisavel.Web.JS.uiaccordion.js", false);
-            cProxy.RegisterClientScriptInclude(this, "Prisavel.Web.JS.ext_uiaccordion.js", false);
+            cProxy.RegisterClientScriptInclude(this, WebResources.JQUERY_JAVASCRIPT_UI_ACCORDION, false);
+            cProxy.RegisterClientScriptInclude(this, WebResources.JQUERY_JAVASCRIPT_UI_EXT_ACCORDION, false);
             
             if (!this.Page.IsPostBack)
             {

@@ -243,7 +243,7 @@ namespace Prisavel.Web.UI.WebControls
             Page.RegisterRequiresControlState(this);
             ClientScriptProxy p = ClientScriptProxy.Current;
             JQueryUtil.RegisterRequiredResources(p, this);
-            p.RegisterClientScriptInclude(this, "Prisavel.Web.JS.uislider.js", false);
+            p.RegisterClientScriptInclude(this, WebResources.JQUERY_JAVASCRIPT_UI_SLIDER, false);
 
             if (Page.IsPostBack)   
             {
