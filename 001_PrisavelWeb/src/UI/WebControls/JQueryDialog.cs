@@ -46,8 +46,7 @@ namespace Prisavel.Web.UI.WebControls
         [Category("Behavior")]
         public JQueryDialogButtons DialogButtons
         {
-            // Unset reads as 0, which is JQueryDialogButtons.OK.
-            get { return (JQueryDialogButtons)(ViewState["DialogButtons"] != null ? (JQueryDialogButtons)ViewState["DialogButtons"] : 0); }
+            get { return ViewState["DialogButtons"] != null ? (JQueryDialogButtons)ViewState["DialogButtons"] : JQueryDialogButtons.OK; }
             set { ViewState["DialogButtons"] = value; }
         }
 

@@ -7,7 +7,7 @@ namespace Prisavel.Web.UI.WebControls
     public enum JQueryDialogButtons
     {
         /// <summary>
-        /// Must stay first: an unset DialogButtons reads as 0, which is OK.
+        /// What an unset DialogButtons reads as.
         /// </summary>
         OK,
         OKCancel,

@@ -190,7 +190,7 @@ namespace Prisavel.Web.UI.WebControls
         {
             get
             {
-                return (JQuerySliderOrientation)(ViewState["Orientation"] != null ? (JQuerySliderOrientation)ViewState["Orientation"] : JQuerySliderOrientation.Horizontal);
+                return ViewState["Orientation"] != null ? (JQuerySliderOrientation)ViewState["Orientation"] : JQuerySliderOrientation.Horizontal;
             }
             set
             {
