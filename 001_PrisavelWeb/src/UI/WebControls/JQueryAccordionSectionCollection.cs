@@ -25,12 +25,12 @@ namespace Prisavel.Web.UI.WebControls
             }
             // Must run before SetOwner, while Owner still points at the previous accordion. A
             // section can then be held by only one collection at a time.
-            RemoveIfAlreadyExistsInsections(section);
+            RemoveIfAlreadyExistsInSections(section);
             section.PreventAutoID();
             section.SetOwner(_owner);
 
             Sections.Add(section);
-            NotifysectionsChanged();
+            NotifySectionsChanged();
         }
         public void AddAt(int index, JQueryAccordionSection section)
         {
@@ -40,11 +40,11 @@ namespace Prisavel.Web.UI.WebControls
             }
             // If the section already sits in this collection, removing it first shifts later items
             // down. For example, in a list A B C D, moving B with AddAt(3) gives A C D B.
-            RemoveIfAlreadyExistsInsections(section);
+            RemoveIfAlreadyExistsInSections(section);
             section.PreventAutoID();
             section.SetOwner(_owner);
             Sections.AddAt(index, section);
-            NotifysectionsChanged();
+            NotifySectionsChanged();
         }
 
         public void Clear()
@@ -52,7 +52,7 @@ namespace Prisavel.Web.UI.WebControls
             foreach (JQueryAccordionSection section in Sections)
                 section.SetOwner(null);
             Sections.Clear();
-            NotifysectionsChanged(); 
+            NotifySectionsChanged(); 
         }
 
         public bool Contains(JQueryAccordionSection section)
@@ -76,12 +76,12 @@ namespace Prisavel.Web.UI.WebControls
         
         private JQueryAccordionSection GetSectionAndVerify(object value)
         {
-            JQueryAccordionSection ws = value as JQueryAccordionSection;
-            if (ws == null)
+            JQueryAccordionSection section = value as JQueryAccordionSection;
+            if (section == null)
             {
                 throw new ArgumentException("Invalid type. Must be JQueryAccordionSection.");
             }
-            return ws;
+            return section;
         }
 
         public int IndexOf(JQueryAccordionSection section)
@@ -98,7 +98,7 @@ namespace Prisavel.Web.UI.WebControls
             AddAt(index, section);
         }
 
-        internal void NotifysectionsChanged()
+        internal void NotifySectionsChanged()
         {
         }
 
@@ -112,7 +112,7 @@ namespace Prisavel.Web.UI.WebControls
             // Owner is cleared so that a later Add does not try to detach the section from this
             // accordion again.
             section.SetOwner(null);
-            NotifysectionsChanged();
+            NotifySectionsChanged();
         }
 
         public void RemoveAt(int index)
@@ -124,11 +124,11 @@ namespace Prisavel.Web.UI.WebControls
                 section.SetOwner(null);
             }
             Sections.RemoveAt(index);
-            NotifysectionsChanged();
+            NotifySectionsChanged();
         }
 
 
-        private void RemoveIfAlreadyExistsInsections(JQueryAccordionSection section)
+        private void RemoveIfAlreadyExistsInSections(JQueryAccordionSection section)
         {
             if (section.Owner != null)
                 section.Owner.Sections.Remove(section);

@@ -45,9 +45,9 @@ namespace Prisavel.Web.UI.WebControls
 
         public override void RemoveAt(int index)
         {
-            JQueryAccordionSection jqTab = this[index];
-            if (jqTab != null)
-                jqTab.SetOwner(null);
+            JQueryAccordionSection section = this[index];
+            if (section != null)
+                section.SetOwner(null);
             base.RemoveAt(index);
         }
 

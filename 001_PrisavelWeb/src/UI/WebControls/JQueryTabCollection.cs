@@ -74,12 +74,12 @@ namespace Prisavel.Web.UI.WebControls
         }
         private JQueryTab GetTabAndVerify(object value)
         {
-            JQueryTab ws = value as JQueryTab;
-            if (ws == null)
+            JQueryTab tab = value as JQueryTab;
+            if (tab == null)
             {
                 throw new ArgumentException("Invalid type. Must be JQueryTab.");
             }
-            return ws;
+            return tab;
         }
 
         public int IndexOf(JQueryTab tab)
