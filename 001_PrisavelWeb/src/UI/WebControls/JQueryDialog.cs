@@ -225,33 +225,33 @@ namespace Prisavel.Web.UI.WebControls
         /// Emits one button entry; the buffer holds only buttons, so only the first entry has no
         /// leading comma.
         /// </summary>
-        void AppendButton(StringBuilder sbStartup, string button, string result)
+        void AppendButton(StringBuilder sbButtons, string button, string result)
         {
-            if (sbStartup.Length > 0) sbStartup.Append(", ");
+            if (sbButtons.Length > 0) sbButtons.Append(", ");
             
-            sbStartup.Append(button);
-            sbStartup.AppendLine(" : function(event) { ");
+            sbButtons.Append(button);
+            sbButtons.AppendLine(" : function(event) { ");
             
             if (!string.IsNullOrEmpty(OnClientValidateDialog))
             {
-                sbStartup.Append("var valResult = ");
-                sbStartup.Append(OnClientValidateDialog);
+                sbButtons.Append("var valResult = ");
+                sbButtons.Append(OnClientValidateDialog);
                 // The validator gets the event, the dialog's jQuery object and the button's
                 // DialogResult member.
-                sbStartup.Append("(event, ");
-                sbStartup.Append(ClientJQueryControlId);
-                sbStartup.Append(", DialogResult.");
-                sbStartup.Append(result);
-                sbStartup.AppendLine(");");
+                sbButtons.Append("(event, ");
+                sbButtons.Append(ClientJQueryControlId);
+                sbButtons.Append(", DialogResult.");
+                sbButtons.Append(result);
+                sbButtons.AppendLine(");");
                 // Loose equality makes undefined, null, false and 0 all keep the dialog open.
-                sbStartup.AppendLine("if(valResult == null || valResult == false)");
-                sbStartup.AppendLine("  return; ");
+                sbButtons.AppendLine("if(valResult == null || valResult == false)");
+                sbButtons.AppendLine("  return; ");
             }
 
-            sbStartup.Append(ClientJQueryControlId);
-            sbStartup.Append(".dialog('close', null, DialogResult.");
-            sbStartup.Append(result);
-            sbStartup.AppendLine("); }");
+            sbButtons.Append(ClientJQueryControlId);
+            sbButtons.Append(".dialog('close', null, DialogResult.");
+            sbButtons.Append(result);
+            sbButtons.AppendLine("); }");
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)

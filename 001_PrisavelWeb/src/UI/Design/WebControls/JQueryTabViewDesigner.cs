@@ -301,20 +301,20 @@ namespace Prisavel.Web.UI.Design.WebControls
 			}
 		}
 
-		private static void PersistTemplate(JQueryTab panel, IDesignerHost host, ITemplate template, string propertyName)
+		private static void PersistTemplate(JQueryTab tab, IDesignerHost host, ITemplate template, string propertyName)
 		{
-			PropertyDescriptor property = TypeDescriptor.GetProperties(panel)[propertyName];
+			PropertyDescriptor property = TypeDescriptor.GetProperties(tab)[propertyName];
 			using (DesignerTransaction t = host.CreateTransaction("Set Editable Designer Region Content"))
 			{
-				property.SetValue(panel, template);
+				property.SetValue(tab, template);
 				t.Commit();
 			}
 		}
 
-		private static void PersistTemplateContent(JQueryTab panel, IDesignerHost host, string content, string propertyName)
+		private static void PersistTemplateContent(JQueryTab tab, IDesignerHost host, string content, string propertyName)
 		{
 			ITemplate template = ControlParser.ParseTemplate(host, content);
-			PersistTemplate(panel,host, template, propertyName);
+			PersistTemplate(tab,host, template, propertyName);
 		}
 
 
