@@ -9,7 +9,7 @@ namespace Prisavel.Web.UI.WebControls
         {
         }
         [Browsable(false)]
-        public JQueryTab ActiveTab
+        public new JQueryTab ActiveTab
         {
             get
             {
